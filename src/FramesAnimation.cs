@@ -44,7 +44,7 @@ public class FramesAnimation : MonoBehaviour
 				mDelta = (interval > 0f) ? mDelta - interval : 0f;
 				mIndex += direction;
 				
-				if (mIndex >= textures.Length || mIndex <= 0) {
+				if (mIndex >= textures.Length || mIndex < 0) {
 					if (loop) {
 						mIndex = (mIndex <= 0) ? textures.Length -1 : 0;
 					}

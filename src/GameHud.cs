@@ -88,6 +88,7 @@ public class GameHud : CustomUnitySingleton<GameHud>
 
 	public void endTutorial()
 	{
+		CustomUnitySingleton<UserInterface>.Instance.setNewBasePanel(hudPanel, null);
 	}
 
 	public void startGame()
