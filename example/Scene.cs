@@ -6,7 +6,6 @@ using UnityEngine;
 
 public class Scene
 {
-	public GameObject ui;
 	public Garage garage;
 	public GameHud hud;
 	public FramesAnimation animation;
@@ -40,11 +39,11 @@ public class Scene
 		container.levels = new[] { level("Level1", world, map, new float[] { 30, 45, 60 }, new Vector3(0, 0, 20)), level("Level2", world, map, new float[] { 40, 60, 90 }, new Vector3(10, 0, 25)) };
 		world.SetActive(false);
 
-		scene.ui = new GameObject("UI");
-		UserInterface userInterface = scene.ui.AddComponent<UserInterface>();
-		GameObject titlescreen = add("Titlescreen", scene.ui, false);
+		GameObject ui = new GameObject("UI");
+		UserInterface userInterface = ui.AddComponent<UserInterface>();
+		GameObject titlescreen = add("Titlescreen", ui, false);
 
-		GameObject garageScreen = add("Garage", scene.ui, false);
+		GameObject garageScreen = add("Garage", ui, false);
 		Garage garage = scene.garage = garageScreen.AddComponent<Garage>();
 		garage.menuPanel = add("Menu", garageScreen, false);
 		garage.leftButton = add("Left", garage.menuPanel);
@@ -61,7 +60,7 @@ public class Scene
 			garage.textures[i] = new Texture { name = "car" + (i + 1) };
 		}
 
-		GameObject game = add("Hud", scene.ui, false);
+		GameObject game = add("Hud", ui, false);
 		GameHud hud = scene.hud = game.AddComponent<GameHud>();
 		hud.gameContainer = world;
 		hud.hudPanel = add("HudPanel", game);
@@ -91,7 +90,7 @@ public class Scene
 
 		hud.levelSelect = add("LevelSelect", titlescreen, false);
 		userInterface.screens = new[] { titlescreen, garageScreen, game };
-		userInterface.storePanel = add("Store", scene.ui, false);
+		userInterface.storePanel = add("Store", ui, false);
 
 		// The web preloader, with its loading animation: frames out of name order until sorted.
 		GameObject preloader = new GameObject("Preloader");
@@ -137,6 +136,7 @@ public class Scene
 	public void run(string line)
 	{
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		GameObject target = words.Length > 0 ? GameObject.Find(words[0]) : null;
 		if (words.Length == 0)
 		{
 		}
@@ -155,13 +155,13 @@ public class Scene
 		{
 			hud.playerCar.gameObject.SendMessage("OnCollisionEnter", new Collision());
 		}
-		else if (GameObject.Find(words[0]) == null || words.Length < 2)
+		else if (target == null || words.Length < 2)
 		{
 			Console.WriteLine("No active object " + words[0] + ", or no method given.");
 		}
 		else
 		{
-			GameObject.Find(words[0]).SendMessage(words[1], words.Length > 2 ? words[2] : null);
+			target.SendMessage(words[1], words.Length > 2 ? words[2] : null);
 		}
 		// The engine draws the screen after each command, in a frame in which no time passes.
 		Time.RunFrame(0f);

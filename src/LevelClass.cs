@@ -35,8 +35,9 @@ public class LevelClass : MonoBehaviour
 	public void mUpdate()
 	{
 		float distance = Vector3.Distance(car.transform.position, parkingSpot.position);
-		parkedTime = isParking ? parkedTime + Time.deltaTime : 0f;
-		CustomUnitySingleton<GameHud>.Instance.closeToPark(Mathf.Clamp(distance / barDistance, 0f, 1f), isParking, waitTime - parkedTime);
+		bool parking = isParking;
+		parkedTime = parking ? parkedTime + Time.deltaTime : 0f;
+		CustomUnitySingleton<GameHud>.Instance.closeToPark(Mathf.Clamp(distance / barDistance, 0f, 1f), parking, waitTime - parkedTime);
 
 		if (parkedTime >= waitTime)
 		{
