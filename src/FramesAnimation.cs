@@ -46,7 +46,7 @@ public class FramesAnimation : MonoBehaviour
 				
 				if (mIndex >= textures.Length || mIndex < 0) {
 					if (loop) {
-						mIndex = (mIndex <= 0) ? textures.Length -1 : 0;
+						mIndex = (mIndex < 0) ? textures.Length -1 : 0;
 					}
 					else {
 						// Without looping, playback stops at the end and the callback runs once,
