@@ -16,7 +16,7 @@ public class FramesAnimation : MonoBehaviour
 	System.Action endAction;
 
 	[ContextMenu("Sort Textures")]
-	public void SortTextures1() {
+	public void SortTextures() {
 		Array.Sort(textures, delegate(Texture x, Texture y) {
 			return String.Compare(x.name, y.name);
 		});

@@ -22,7 +22,7 @@ public class Garage : CustomUnitySingleton<Garage>
 	private readonly int[] carPricesDiamonds = { 0, 1, 3, 5, 10, 20 ,30, 40, 60, 80, 100, 120, 130, 150 };
 
 	[ContextMenu("Sort Textures")]
-	public void SortTextures1() {
+	public void SortTextures() {
 		Array.Sort(textures, delegate(Texture x, Texture y) {
 			return String.Compare(x.name, y.name);
 		});

@@ -42,7 +42,7 @@ public class GameTests
 		Assert.DoesNotContain("Play", screen);
 		Assert.Contains("Store", run("Garage clickBuy", "Garage clickNext"));
 		Assert.DoesNotContain("Hud", scene.print());
-		Assert.Contains("Play", run("Garage clickLeft", "Garage SortTextures1"));
+		Assert.Contains("Play", run("Garage clickLeft", "Garage SortTextures"));
 		Assert.Equal("car10", scene.garage.textures[1].name);
 		Assert.Contains("HudPanel", run("Garage clickNext"));
 	}
@@ -207,7 +207,7 @@ public class GameTests
 	public void framesAnimationSteps()
 	{
 		start();
-		Assert.Contains("Animation: frame2", run("Animation SortTextures1", "Animation play true", "wait 1"));
+		Assert.Contains("Animation: frame2", run("Animation SortTextures", "Animation play true", "wait 1"));
 		Assert.Contains("Animation: frame1", run("wait 2"));
 		Assert.Contains("Animation: frame3", run("Animation play false", "wait 1"));
 		Assert.Contains("Animation: frame1", run("wait 2"));
