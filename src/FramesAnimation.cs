@@ -35,13 +35,12 @@ public class FramesAnimation : MonoBehaviour
 		if (mActive && textures.Length > 1 && direction != 0)
 		{
 			mDelta += RealTime.deltaTime;
-			float interval = delay;
 			
-			if (interval <= mDelta)
+			if (delay <= mDelta)
 			{
 				// Keeps the leftover time so frame timing does not drift. A delay of zero or less
 				// advances one frame per Update.
-				mDelta = (interval > 0f) ? mDelta - interval : 0f;
+				mDelta = (delay > 0f) ? mDelta - delay : 0f;
 				mIndex += direction;
 				
 				if (mIndex >= textures.Length || mIndex < 0) {
