@@ -13,7 +13,7 @@ public class FramesAnimation : MonoBehaviour
 	int direction = 0;
 	bool mActive = true;
 	
-	System.Action endAction;
+	Action endAction;
 
 	[ContextMenu("Sort Textures")]
 	public void SortTextures() {
@@ -65,7 +65,7 @@ public class FramesAnimation : MonoBehaviour
 		}
 	}
 
-	public void play(bool pDirection = true, System.Action pEndAction = null) 
+	public void play(bool pDirection = true, Action pEndAction = null) 
 	{
 		direction = pDirection ? 1 : -1;
 		mActive = true;

@@ -41,7 +41,7 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager>
 	{
 	
 		// add campaign parameters
-		string cobrandCategory = cobrand == WebManager.Cobrands.simple ? "simple" : "cobrand";
+		string cobrandCategory = cobrand == Cobrands.simple ? "simple" : "cobrand";
 		// For example, a non-simple cobrand with gameZone "menu" gives utm_content=cobrand|menu.
 		UtilParking.OpenURL (moreGamesUrl + "?utm_campaign=" + gameName + "&utm_source=' + window.location.hostname.replace('www','') + '&utm_medium=game_referral&utm_content=" + cobrandCategory + "|" + gameZone);
 	
