@@ -93,8 +93,6 @@ public class Garage : CustomUnitySingleton<Garage>
     
 	private void mUpdate()
 	{
-		CustomUnitySingletonPersistent<DataManager>.Instance.currentCar = carIndex;
-
 		leftButton.SetActive(carIndex != 0);
 		rightButton.SetActive(carIndex != textures.Length - 1);
 		
